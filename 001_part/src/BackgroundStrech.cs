@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BackgroundStrech : MonoBehaviour {
+	void Start () {
+	
+	}
+	
+	void Update () {
+		
+	}
+}

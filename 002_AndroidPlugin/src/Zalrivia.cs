@@ -1,0 +1,123 @@
+using UnityEngine;
+using System;
+using AndroidPlugin;
+
+namespace AndroidPlugin
+{
+	/// <summary>
+	/// Bridge to the Java class up/Zalrivia for the studio's own screens. Each method is a
+	/// fixed-signature static call with no return value.
+	/// </summary>
+	public class Zalrivia
+	{
+
+		/// <summary>
+		/// Both strings are converted with NewStringUTF. The html text is handed over as-is, and
+		/// what happens to it is decided on the Java side.
+		/// </summary>
+		public static void showAbout(string title, string html)
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showAbout = AndroidJNI.GetStaticMethodID (up, "showAbout", "(" + "Ljava/lang/String;"+"Ljava/lang/String;" + ")" + "V");
+			jvalue[] args = new jvalue[2];
+			args[0].l = AndroidJNI.NewStringUTF(title);
+			args[1].l = AndroidJNI.NewStringUTF(html);
+			AndroidJNI.CallStaticVoidMethod (up, showAbout, args);
+		}
+
+
+		public static void showMoreGames()
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showMoreGames = AndroidJNI.GetStaticMethodID (up, "showMoreGames", "(" + ")" + "V");
+			jvalue[] args = new jvalue[0];
+			AndroidJNI.CallStaticVoidMethod (up, showMoreGames, args);
+		}
+
+
+		public static void showOtherGames()
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showOtherGames = AndroidJNI.GetStaticMethodID (up, "showOtherGames", "(" + ")" + "V");
+			jvalue[] args = new jvalue[0];
+			AndroidJNI.CallStaticVoidMethod (up, showOtherGames, args);
+		}
+
+		public static void showNews()
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showNews = AndroidJNI.GetStaticMethodID (up, "showNews", "(" + ")" + "V");
+			jvalue[] args = new jvalue[0];
+			AndroidJNI.CallStaticVoidMethod (up, showNews, args);
+		}
+
+		/// <summary>
+		/// The local variable name is reused from showNews, but the method called is
+		/// sendAppOfTheDay.
+		/// </summary>
+		public static void sendAppOfTheDay()
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showNews = AndroidJNI.GetStaticMethodID (up, "sendAppOfTheDay", "(" + ")" + "V");
+			jvalue[] args = new jvalue[0];
+			AndroidJNI.CallStaticVoidMethod (up, showNews, args);
+		}
+
+		/// <summary>
+		/// idstr is passed through as a Java String. Its format is defined only by the Java side.
+		/// </summary>
+		public static void logAppOfDayClick(string idstr)
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr logAppOfDayClick = AndroidJNI.GetStaticMethodID (up, "logAppOfDayClick", "(" + "Ljava/lang/String;" + ")" + "V");
+			jvalue[] args = new jvalue[1];
+			args[0].l = AndroidJNI.NewStringUTF(idstr);
+			AndroidJNI.CallStaticVoidMethod (up, logAppOfDayClick, args);
+		}
+
+		/// <summary>
+		/// showAsk4Rate and startAsk4Rate are separate Java methods. Keep the names distinct when
+		/// editing.
+		/// </summary>
+		public static void showAsk4Rate()
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showAsk4Rate = AndroidJNI.GetStaticMethodID (up, "showAsk4Rate", "(" + ")" + "V");
+			
+			jvalue[] args = new jvalue[0];
+			AndroidJNI.CallStaticVoidMethod (up, showAsk4Rate, args);
+		}
+
+		
+		/// <summary>
+		/// The variable name says showAsk4Rate, but the lookup resolves "startAsk4Rate".
+		/// </summary>
+		public static void startAsk4Rate()
+		{
+			AndroidJNI.AttachCurrentThread ();
+			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
+			
+			IntPtr showAsk4Rate = AndroidJNI.GetStaticMethodID (up, "startAsk4Rate", "(" + ")" + "V");
+			
+			jvalue[] args = new jvalue[0];
+			AndroidJNI.CallStaticVoidMethod (up, showAsk4Rate, args);
+		}
+
+		
+	}
+
+}
