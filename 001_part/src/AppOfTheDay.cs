@@ -88,8 +88,6 @@ public class AppOfTheDay : MonoBehaviour
     
     void Start ()
     {
-        // OnEnable also asks, so the first activation starts two retry coroutines.
-        AppOfTheDayReady ("NOAPPOFDAY");
     }
 
     public void AppOfTheDayReady (string AppOfDayParams)
@@ -115,10 +113,11 @@ public class AppOfTheDay : MonoBehaviour
     {
         yield return new WaitForSeconds (1.0f);
         getTryCount++;
-        // After more than 20 attempts the counter resets and no request is sent. The counter is
-        // shared with getIcon and reset by OnEnable.
+        // After more than 20 attempts the counter resets and the cached or bundled list is used
+        // instead. The counter is shared with getIcon and reset by OnEnable.
         if (getTryCount > 20) {
             getTryCount = 0;
+            getIcon (false);
         } else {
             AndroidPlugin.Zalrivia.sendAppOfTheDay ();
         }

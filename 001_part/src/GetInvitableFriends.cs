@@ -18,8 +18,7 @@ public class GetInvitableFriends : FacebookAction {
         var permission = Permission.containsPermission(enumPermission.user_friends);
 
         if (permission) {
-            // The path keeps its trailing space exactly as sent.
-            FB.API("/me/invitable_friends ", HttpMethod.GET, Callback);
+            FB.API("/me/invitable_friends", HttpMethod.GET, Callback);
         }
         else if (askedPermission) {
             if (fail != null) {

@@ -17,7 +17,7 @@ public class GetLikes : FacebookAction {
         var permission = Permission.containsPermission(enumPermission.user_likes);
 
         if (permission) {
-            FB.API("/me/likes", HttpMethod.GET, Callback);
+            FB.API("me?fields=likes", HttpMethod.GET, Callback);
         }
         else if (askedPermission) {
             if (fail != null) {
@@ -42,8 +42,7 @@ public class GetLikes : FacebookAction {
         else {
             var request = JSON.Parse(result.RawResult);
 
-            // Results are read from request["likes"]["data"], so a response shaped as a plain
-            // top-level data list produces empty arrays.
+            // The likes come under "likes" in the answer to me?fields=likes.
             string[] categories = new string[request["likes"]["data"].Count];
             string[] names = new string[request["likes"]["data"].Count];
             string[] createdTimes = new string[request["likes"]["data"].Count];

@@ -39,7 +39,7 @@ public class IOSLocalNotif : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reads the notification title and text; nothing here schedules them.
+	/// Replaces any earlier reminder with one a day from now.
 	/// </summary>
 	public void createNotifs()
 	{
@@ -47,6 +47,7 @@ public class IOSLocalNotif : MonoBehaviour {
 		string title = TextManager.GetText("app_name");
 		string text = TextManager.GetText("Want to make some bowling strikes ?");
 
-	
+		AndroidPlugin.Alerts.clear();
+		AndroidPlugin.Alerts.add(AndroidPlugin.Alerts.currentTimeMillis() + 24L * 60 * 60 * 1000, title, text, "LocalNotif");
 	}
 }

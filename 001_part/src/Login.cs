@@ -47,8 +47,10 @@ public class Login : FacebookAction {
 
     protected void Callback(IGraphResult result) {
         if (result.Error != null) {
-            // A failure here is only logged: neither callback fires, so the caller waits forever.
             Debug.LogError("Get permissions Error : " + result.Error);
+            if (fail != null) {
+                fail(result.Error);
+            }
 
         }
         else {

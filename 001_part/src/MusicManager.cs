@@ -76,8 +76,8 @@ public class MusicManager : MonoBehaviour {
 				if(quitFadeout)
 				{
 					quitFadeout = false;
-					// A stopped fade sets the volume to 1, not to volumeOrigin.
-					GetComponent<AudioSource>().volume = 1f;
+					// A stopped fade puts back the volume Awake kept.
+					GetComponent<AudioSource>().volume = volumeOrigin;
 					yield break;
 				}
 				

@@ -269,7 +269,7 @@ public class ScoreManager : MonoBehaviour
             }
 			
             if (frame.SecondThrow > -1) {
-                if (frame.FirstThrow + frame.SecondThrow == 10) {
+                if (frame.FirstThrow != 10 && frame.FirstThrow + frame.SecondThrow == 10) {
                     throw2.text = "/";
                 } else if (frame.SecondThrow == 10 && frame.FrameNumberIndex==9) {
                     throw2.text = "X";

@@ -97,13 +97,14 @@ public class UIScoreManager : MonoBehaviour
         setTableScore (player.Score.framesArray [7], LabelScore008Total, LabelScore00801, LabelScore00802);
         setTableScore (player.Score.framesArray [8], LabelScore009Total, LabelScore00901, LabelScore00902);
         setTableScore (player.Score.framesArray [9], LabelScore010Total, LabelScore01001, LabelScore01002);
-        // Third tenth-frame cell: X for 10, "/" when the second and third balls make 10, otherwise
-        // the pin count. For example, balls 10, 7, 3 show X, 7, /.
+        // Third tenth-frame cell: "/" when the third ball clears the rack the second began (the
+        // first a strike, the second not), X for 10, otherwise the pin count. For example, balls
+        // 10, 7, 3 show X, 7, / and balls 3, 7, 3 show 3, /, 3.
         if (player.Score.framesArray [9].ThirdThrow > -1) {
-            if (player.Score.framesArray [9].ThirdThrow == 10) {
-                LabelScore01003.text = "X";
-            } else if (player.Score.framesArray [9].SecondThrow + player.Score.framesArray [9].ThirdThrow == 10) {
+            if (player.Score.framesArray [9].FirstThrow == 10 && player.Score.framesArray [9].SecondThrow != 10 && player.Score.framesArray [9].SecondThrow + player.Score.framesArray [9].ThirdThrow == 10) {
                 LabelScore01003.text = "/";
+            } else if (player.Score.framesArray [9].ThirdThrow == 10) {
+                LabelScore01003.text = "X";
             } else {
                 LabelScore01003.text = "" + player.Score.framesArray [9].ThirdThrow;
             }
@@ -137,7 +138,7 @@ public class UIScoreManager : MonoBehaviour
             }
 			
             if (frame.SecondThrow > -1) {
-                if (frame.FirstThrow + frame.SecondThrow == 10) {
+                if (frame.FirstThrow != 10 && frame.FirstThrow + frame.SecondThrow == 10) {
                     throw2.text = "/";
                 } else if (frame.SecondThrow == 10 && frame.FrameNumberIndex==9) {
                     throw2.text = "X";

@@ -1,0 +1,8 @@
+/// <summary>
+/// Screen orientation; Unknow until FacebookManager's first check.
+/// </summary>
+public enum Orientation {
+	Unknow,
+	Portrait,
+	Landscape
+}

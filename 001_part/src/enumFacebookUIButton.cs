@@ -1,0 +1,14 @@
+/// <summary>
+/// What a FacebookUIButton does when clicked.
+/// </summary>
+public enum enumFacebookUIButton {
+	CloseMessage,
+	CloseLeaderboard,
+	ClosePermission,
+	Login,
+	Invite,
+	BtnPermission,
+	showMessage,
+	showScores,
+	showLoading
+}
