@@ -149,7 +149,7 @@ namespace Host
         }
 
         // A score sheet on one line: each frame's ball cells and running total, then the total.
-        static string Sheet(UIScoreManager sheet)
+        public static string Sheet(UIScoreManager sheet)
         {
             Func<string, string> cell = field => ((UILabel)typeof(UIScoreManager).GetField(field).GetValue(sheet)).text;
             var frames = new List<string>();

@@ -33,7 +33,9 @@ namespace Host
             Add<PluginScript>(Obj("PluginScript"));
             FacebookObjects();
             GameObject music = Obj("MusicManager");
-            Add<AudioSource>(music).clip = new AudioClip { name = "homeMusic" };
+            AudioSource musicSource = Add<AudioSource>(music);
+            musicSource.clip = new AudioClip { name = "homeMusic" };
+            musicSource.volume = 0.6f;
             Add<MusicManager>(music);
             Add<HighScoreManager>(Obj("HighScoreManager"));
             Add<IOSLocalNotif>(Obj("IOSLocalNotif"));

@@ -23,6 +23,16 @@ namespace UnityEngine
         public static bool quitRequested { get; private set; }
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
+        internal static void Reset()
+        {
+            openedUrls.Clear();
+            isPlaying = true;
+            quitRequested = false;
+            systemLanguage = SystemLanguage.English;
+            Screen.width = 720;
+            Screen.height = 1280;
+        }
+
         public static void OpenURL(string url)
         {
             openedUrls.Add(url);
@@ -180,6 +190,8 @@ namespace UnityEngine
         public static void Click(string caption) { clicked.Add(caption); }
 
         public static bool Button(Rect position, string text) { return clicked.Remove(text); }
+
+        internal static void Clear() { clicked.Clear(); }
     }
 
     public static class Shader

@@ -26,7 +26,7 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
 
-        /// <summary>Starts a new world: no objects, time 0, prefs read from dataPath.</summary>
+        /// <summary>Starts a new world: no objects, time 0, prefs read from dataPath, nothing recorded.</summary>
         public static void Reset(string dataPath)
         {
             foreach (GameObject root in roots.ToArray()) DestroyGameObject(root);
@@ -35,10 +35,14 @@ namespace UnityEngine
             Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
             Directory.CreateDirectory(dataPath);
             Application.persistentDataPath = dataPath;
-            Application.isPlaying = true;
+            Application.Reset();
             PlayerPrefs.Load();
             SceneManager.Clear();
             Input.Clear();
+            GUI.Clear();
+            Debug.lines.Clear();
+            AndroidJNI.calls.Clear();
+            AndroidJNI.answers.Clear();
         }
 
         /// <summary>Builds objects that a scene load would: they wake only once build returns.</summary>
@@ -207,13 +211,6 @@ namespace UnityEngine
         {
             found.AddRange(go.components.OfType<T>());
             foreach (Transform child in go.transform.children) Collect(child.gameObject, found);
-        }
-
-        /// <summary>Loads a registered scene at once, as the first scene of a launch.</summary>
-        public static void LoadFirstScene(int buildIndex)
-        {
-            SceneManager.LoadSceneAsync(buildIndex, LoadSceneMode.Single);
-            SceneManager.LoadDue();
         }
     }
 
