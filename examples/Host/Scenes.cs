@@ -221,7 +221,7 @@ namespace Host
             main.UIEndGame = Obj("UIEndGame", ui);
             main.endGameManager = Add<EndGameManager>(main.UIEndGame);
             main.endGameManager.ButtonShareFacebook = NewGameButton("ShareFacebook", main.UIEndGame, GameButtons.enumButtonType.FacebookOptions);
-            Wire(main.endGameManager, 0);
+            Wire(main.endGameManager);
             main.ButtonRateTheGame = NewGameButton("RateTheGame", main.UIEndGame, GameButtons.enumButtonType.RateTheGame);
             NewGameButton("Retry", main.UIEndGame, GameButtons.enumButtonType.Retry);
             NewGameButton("MainMenu", main.UIEndGame, GameButtons.enumButtonType.MainMenu);
@@ -242,7 +242,7 @@ namespace Host
         {
             UIScoreManager sheet = Add<UIScoreManager>(Obj("UIScore"));
             sheet.ScorePanel = Add<UIPanel>(sheet.gameObject);
-            Wire(sheet, 0);
+            Wire(sheet);
             sheet.ScoreBackground.transform.localScale = new Vector3(700, 60, 1);
             return sheet.gameObject;
         }
@@ -399,29 +399,21 @@ namespace Host
         static T Wired<T>(string name) where T : Component
         {
             T component = Add<T>(Obj(name));
-            Wire(component, 0);
+            Wire(component);
             return component;
         }
 
         /// <summary>
-        /// Gives each unset public object field a new child named after it, as the scene's
-        /// references would: GameObjects, components, and arrays of components of arraySize.
+        /// Gives each unset public GameObject, component or texture field a new child or blank
+        /// placeholder named after it, as the scene's references would.
         /// </summary>
-        static void Wire(Component owner, int arraySize)
+        static void Wire(Component owner)
         {
             foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (field.GetValue(owner) is object set && !(set is Array array && array.Length == 0)) continue;
+                if (field.GetValue(owner) != null) continue;
                 Type type = field.FieldType;
-                if (type.IsArray && typeof(Component).IsAssignableFrom(type.GetElementType()) && arraySize > 0)
-                {
-                    Array items = Array.CreateInstance(type.GetElementType(), arraySize);
-                    for (int i = 0; i < arraySize; i++)
-                        items.SetValue(Obj(field.Name + (i + 1), owner.gameObject).AddComponent(type.GetElementType()), i);
-                    field.SetValue(owner, items);
-                }
-                else if (type == typeof(GameObject)) field.SetValue(owner, Obj(field.Name, owner.gameObject));
-                else if (type == typeof(Transform)) field.SetValue(owner, Obj(field.Name, owner.gameObject).transform);
+                if (type == typeof(GameObject)) field.SetValue(owner, Obj(field.Name, owner.gameObject));
                 else if (typeof(Component).IsAssignableFrom(type)) field.SetValue(owner, Obj(field.Name, owner.gameObject).AddComponent(type));
                 else if (type == typeof(Texture2D)) field.SetValue(owner, new Texture2D(128, 128) { name = field.Name });
             }
