@@ -112,6 +112,8 @@ namespace Tests
             for (int ball = 0; ball < 12; ball++) Throw(AllPins);
             Assert.True(Shown("RateTheGame"));
             Assert.Empty(Calls("up/Zalrivia.showAsk4Rate"));
+            Do("click RateTheGame");
+            Assert.Single(Calls("up/Core.showGooglePlayGamePage"));
 
             Do("click Retry", "wait 2", "click CloseTuto", "wait 1");
             for (int ball = 0; ball < 12; ball++) Throw(AllPins);

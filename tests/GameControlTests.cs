@@ -48,6 +48,10 @@ namespace Tests
             Assert.Equal(1, Time.timeScale);
             Assert.Equal(8, StandingPins().Count());
             Assert.True(Shown("Pause"));
+            Do("swipe 360 200 360 900", "roll 3", "wait 0.2", "click SkipReplay");
+            Assert.Equal(0, EZReplayManager.getCurrentMode());
+            Do("wait 0.2");
+            Assert.Equal(10, StandingPins().Count());
         }
 
         [Fact]

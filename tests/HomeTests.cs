@@ -61,6 +61,7 @@ namespace Tests
             Assert.False(Shown("InputPlayer3"));
             Do("type InputPlayer1 Alex", "click StartGame");
             Assert.True(Shown("NamesError"));
+            Assert.True(Screen.fullScreen);
             Do("type InputPlayer2 Bea", "click StartGame", "wait 0.1");
             Assert.Equal(new[] { "Alex", "Bea" }, GlobalVariables.Instance().PlayerNames);
             Assert.True(Shown("GroupBallSelection"));
@@ -162,7 +163,9 @@ namespace Tests
             HighScoreManager._instance.SaveHighScore("Bea", 187);
             Launch(keepData: true);
             Do("wait 2", "click HighScores");
-            Assert.Equal(20, GameObject.Find("HighScoreGrid").transform.childCount);
+            Transform grid = GameObject.Find("HighScoreGrid").transform;
+            Assert.Equal(20, grid.childCount);
+            Assert.Equal(-60, grid.GetChild(1).localPosition.y);
             string show = Show();
             Assert.Contains("LabelName=\"#1 : [00FF80]Bea[-]\"  LabelScore=\"Score : [FF0080]187[-]\"", show);
             Assert.Contains("LabelName=\"#2 : [00FF80]Alex[-]\"", show);

@@ -109,6 +109,7 @@ namespace Host
             HomeHighscoreLoader loader = Add<HomeHighscoreLoader>(highScores);
             loader.grid = Add<UIGrid>(Obj("HighScoreGrid", highScores));
             loader.grid.cellHeight = 60;
+            loader.grid.maxPerLine = 1;
             loader.itemGridPrefab = EngineHost.Prefab(() => Wired<ItemHighScore>("ItemHighScore").gameObject);
 
             GameObject gameServices = Obj("UIGameServices", ui);
