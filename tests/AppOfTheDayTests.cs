@@ -100,6 +100,8 @@ namespace Tests
             Assert.Equal(20, Calls("up/Zalrivia.sendAppOfTheDay").Count);
             Assert.StartsWith("com.studio.example.", app.currentAppOfDayIos.PackageName);
             Assert.False(File.Exists(cache));
+            Do("click Play", "click Player1", "type InputPlayer1 Alex", "click StartGame", "wait 1");
+            Assert.False(Shown("UIRootSetPlayerNames"));
         }
 
         [Fact]

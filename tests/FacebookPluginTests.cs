@@ -69,7 +69,7 @@ namespace Tests
         [InlineData("getAllAppRequests", "API GET me/apprequests", Requests, "r1,r2,r3;2,3,4;Sam,Kim,Lee;send:life,ask:coin,null;Hi,Pls,null")]
         [InlineData("GetGifts", "API GET me/apprequests", Requests, "r1;life;2;Sam")]
         [InlineData("GetAskGifts", "API GET me/apprequests", Requests, "r2;coin;3;Kim")]
-        [InlineData("GetAllAchievements", "API GET 123456789/achievements", "{'data':[{'id':'a1','url':'u1','type':'game.achievement','title':'Strike','image':[{'url':'i1'}],'description':'D','updated_time':'t','data':{'points':10}}]}", "u1;game.achievement;Strike;i1;D;t;10;a1")]
+        [InlineData("getAllAppAchievements", "API GET 123456789/achievements", "{'data':[{'id':'a1','url':'u1','type':'game.achievement','title':'Strike','image':[{'url':'i1'}],'description':'D','updated_time':'t','data':{'points':10}}]}", "u1;game.achievement;Strike;i1;D;t;10;a1")]
         [InlineData("GetObjects", "API GET me/objects/life", "{'data':[{'id':'o1','type':'game:life','title':'Life'}]}", "o1;game:life;Life")]
         [InlineData("DeleteObject", "API DELETE me/o1", "{'success':true}", "{\"success\":true}")]
         [InlineData("DeleteRequest", "API DELETE r1", "{'success':true}", "{\"success\":true}")]
@@ -167,6 +167,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Login_leaves_out_permissions_the_game_does_not_use()
+        {
+            string got = null;
+            Launch(Scenes.FacebookTestScene, FacebookGraph.Write("public_profile user_birthday user_friends"));
+            FacebookPlugin.Instance.Login(r => got = "ok", e => got = e);
+            Assert.Equal("ok", got);
+            Assert.Equal(new[] { enumPermission.public_profile, enumPermission.user_friends }, Permission.permissions);
+        }
+
+        [Fact]
         public void A_downloaded_picture_is_cached_by_id_and_asked_no_more()
         {
             string png = Path.Combine(Path.GetTempPath(), "bowling-tests", "picture-7.png");
@@ -220,7 +230,7 @@ namespace Tests
                 case "getAllAppRequests": fb.getAllAppRequests((a, b, c, d, e) => done(Join(a, b, c, d, e)), fail); break;
                 case "GetGifts": fb.GetGifts((a, b, c, d) => done(Join(a, b, c, d)), fail); break;
                 case "GetAskGifts": fb.GetAskGifts((a, b, c, d) => done(Join(a, b, c, d)), fail); break;
-                case "GetAllAchievements": new GetAllAchievements((a, b, c, d, e, f, g, h) => done(Join(a, b, c, d, e, f, g, h)), fail).Execute(); break;
+                case "getAllAppAchievements": fb.getAllAppAchievements((a, b, c, d, e, f, g, h) => done(Join(a, b, c, d, e, f, g, h)), fail); break;
                 case "GetObjects": new GetObjects("life", (a, b, c) => done(Join(a, b, c)), fail).Execute(); break;
                 case "DeleteObject": new DeleteObject("o1", r => raw(r), fail).Execute(); break;
                 case "DeleteRequest": fb.DeleteRequest("r1", r => raw(r), fail); break;

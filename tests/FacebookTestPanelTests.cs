@@ -47,9 +47,7 @@ namespace Tests
         public void The_screenshot_button_captures_and_sends_the_capture_with_its_message()
         {
             Launch(Scenes.FacebookTestScene, FacebookGraph.Write(FacebookGraph.AllPermissions, "POST me/photos", "{'id':'p1'}"));
-            // The first press sends before the capture is written at frame end and finds no file
-            // (a fault, reported); the second press sends the first press's capture.
-            string output = Output("gui Login", "gui TakeScreenshotWithMessage", "gui TakeScreenshotWithMessage");
+            string output = Output("gui Login", "gui TakeScreenshotWithMessage", "wait 0.1");
             long size = new FileInfo(Path.Combine(DataPath, "test.png")).Length;
             Assert.Contains("[fb] API POST me/photos message=My message image=<" + size + " bytes>", output);
         }

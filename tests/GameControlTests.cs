@@ -113,5 +113,15 @@ namespace Tests
             Assert.False(music.isPlaying);
             Assert.Equal(0.6f, music.volume);
         }
+
+        [Fact]
+        public void Home_music_still_plays_after_a_retry_during_its_fade_and_a_return_to_the_menu()
+        {
+            Game("Alex");
+            AudioSource music = GameObject.Find("MusicManager").GetComponent<AudioSource>();
+            Do("click Pause", "click PauseRetry", "wait 0.5", "click CloseTuto", "wait 0.5", "click Pause", "click PauseMainMenu", "wait 20");
+            Assert.True(music.isPlaying);
+            Assert.Equal(0.6f, music.volume);
+        }
     }
 }

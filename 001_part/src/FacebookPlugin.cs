@@ -161,8 +161,8 @@ public class FacebookPlugin : MonoBehaviour {
 
     }
 
-    public void getAllAppAchievements() {
-        new GetAllAchievements(null, null).Execute();
+    public void getAllAppAchievements(GetAllAchievements.GetAllAchievementsSuccess success = null, FacebookAction.ErrorCallack fail = null) {
+        new GetAllAchievements(success, fail).Execute();
     }
 
     public void updateAchievementActionProperty(string achievement_id, string fieldName, string fieldValue, UpdateAchievement.UpdateAchievementSuccess success = null, FacebookAction.ErrorCallack fail = null) {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -45,9 +46,7 @@ public class GuiManager : MonoBehaviour
 		buttonX = 10;
 		if (GUI.Button (new Rect (buttonX,buttonY, ButtonWidth, ButtonHeight), "TakeScreenshotWithMessage"))
 		{
-			// The screenshot is taken first so the send that follows has a file to use.
-			FacebookPlugin.Instance.TakeScreenshot("test.png"); 
-			FacebookPlugin.Instance.SendScreenshot("My message", null, null);
+			StartCoroutine(TakeScreenshotAndSend());
 		}
 		buttonX += ButtonWidth + 10;
 		if (GUI.Button (new Rect (buttonX,buttonY, ButtonWidth, ButtonHeight), "getFriends"))
@@ -180,6 +179,18 @@ public class GuiManager : MonoBehaviour
 		Debug.Log ("login : " + e);
 	}
 	
+	/// <summary>
+	/// The engine writes the capture at the end of the frame, so the send waits for that frame
+	/// to end and one more frame before it reads the file.
+	/// </summary>
+	IEnumerator TakeScreenshotAndSend()
+	{
+		FacebookPlugin.Instance.TakeScreenshot("test.png");
+		yield return new WaitForEndOfFrame();
+		yield return null;
+		FacebookPlugin.Instance.SendScreenshot("My message", null, null);
+	}
+
 	/// <summary>
 	/// Assumes names is at least as long as ids. The arrays are read in parallel by index.
 	/// </summary>

@@ -58,10 +58,11 @@ public class Login : FacebookAction {
             // Cleared first so that permissions revoked since the last login do not linger.
             Permission.permissions.Clear();
             for (int k = 0; k < request["data"].Count; k++) {
-                // Enum.Parse throws on any permission name missing from enumPermission, which
-                // stops the loop before success is reported.
-                Permission.permissions.Add((enumPermission) Enum.Parse(typeof(enumPermission), request["data"][k]["permission"]));
-                Debug.Log("Permission : " + (enumPermission) Enum.Parse(typeof(enumPermission), request["data"][k]["permission"]));
+                // Names the game doesn't use are left out.
+                enumPermission permission;
+                if (!Enum.TryParse(request["data"][k]["permission"], out permission)) continue;
+                Permission.permissions.Add(permission);
+                Debug.Log("Permission : " + permission);
             }
 
             if (_success != null) {

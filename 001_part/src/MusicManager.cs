@@ -75,7 +75,7 @@ public class MusicManager : MonoBehaviour {
 				//Quit if PlayMusic() is called again
 				if(quitFadeout)
 				{
-					quitFadeout = false;
+					// The flag stays set so every running fade stops; FadeOutHomeMusic clears it.
 					// A stopped fade puts back the volume Awake kept.
 					GetComponent<AudioSource>().volume = volumeOrigin;
 					yield break;

@@ -89,6 +89,8 @@ namespace Host
                     break;
                 case "show":
                     foreach (GameObject root in EngineHost.Roots) Show(root);
+                    foreach (AudioSource audio in EngineHost.ComponentsOf<AudioSource>().Where(a => a.isPlaying))
+                        Console.WriteLine(audio.name + ": playing at volume " + audio.volume.ToString("0.00", CultureInfo.InvariantCulture));
                     break;
                 default:
                     Console.WriteLine("commands: " + Help);

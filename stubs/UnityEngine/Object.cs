@@ -49,9 +49,12 @@ namespace UnityEngine
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go == null) return;
-            Transform root = go.transform;
-            while (root.parent != null) root = root.parent;
-            root.gameObject.keepOnLoad = true;
+            if (go.transform.parent != null)
+            {
+                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                return;
+            }
+            go.keepOnLoad = true;
         }
 
         /// <summary>
