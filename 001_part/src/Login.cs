@@ -54,14 +54,9 @@ public class Login : FacebookAction {
 
         }
         else {
-            var request = JSON.Parse(result.RawResult.ToString());
-            // Cleared first so that permissions revoked since the last login do not linger.
-            Permission.permissions.Clear();
-            for (int k = 0; k < request["data"].Count; k++) {
-                // Names the game doesn't use are left out.
-                enumPermission permission;
-                if (!Enum.TryParse(request["data"][k]["permission"], out permission)) continue;
-                Permission.permissions.Add(permission);
+            // Replaced whole so that permissions revoked since the last login do not linger.
+            Permission.readPermissions(result.RawResult.ToString());
+            foreach (enumPermission permission in Permission.permissions) {
                 Debug.Log("Permission : " + permission);
             }
 

@@ -31,20 +31,27 @@ public class Permission
 			}
 			else
 			{
-				var request = JSON.Parse(result.RawResult);
-				permissions.Clear();
-				for (int k = 0; k < request["data"].Count; k++)
-				{
-					// Names the game doesn't use are left out.
-					string name = request["data"][k]["permission"];
-					enumPermission permission;
-					if (Enum.TryParse(name, out permission))
-						permissions.Add(permission);
-				}
+				readPermissions(result.RawResult);
 			}
 			if (done != null)
 				done();
 		});
+	}
+
+	/// <summary>
+	/// Replaces the list with the names in a me/permissions answer; names the game doesn't use
+	/// are left out.
+	/// </summary>
+	public static void readPermissions(string answer)
+	{
+		var request = JSON.Parse(answer);
+		permissions.Clear();
+		for (int k = 0; k < request["data"].Count; k++)
+		{
+			enumPermission permission;
+			if (Enum.TryParse(request["data"][k]["permission"], out permission))
+				permissions.Add(permission);
+		}
 	}
 
 	public void askPermission(enumPermission permission, FacebookAction action)

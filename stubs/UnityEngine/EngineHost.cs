@@ -155,6 +155,7 @@ namespace UnityEngine
         {
             if (o is GameObject go) DestroyGameObject(go);
             else if (o is Component c) DestroyComponent(c);
+            else if (!ReferenceEquals(o, null)) o.destroyed = true;
         }
 
         internal static void DestroyGameObject(GameObject go)

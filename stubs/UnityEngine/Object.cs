@@ -38,12 +38,7 @@ namespace UnityEngine
             if (!ReferenceEquals(obj, null)) EngineHost.pendingDestroy.Add(obj);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj is GameObject go) EngineHost.DestroyGameObject(go);
-            else if (obj is Component c) EngineHost.DestroyComponent(c);
-            else if (!ReferenceEquals(obj, null)) obj.destroyed = true;
-        }
+        public static void DestroyImmediate(Object obj) { EngineHost.DestroyImmediateObject(obj); }
 
         public static void DontDestroyOnLoad(Object obj)
         {

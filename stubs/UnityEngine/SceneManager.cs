@@ -36,7 +36,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void Clear() { due.Clear(); }
 
-        public static void LoadScene(string name) { Queue(scenes.FirstOrDefault(s => s.name == name), name, LoadSceneMode.Single); }
+        public static void LoadScene(string name) { LoadSceneAsync(name); }
 
         public static AsyncOperation LoadSceneAsync(string name)
         {
