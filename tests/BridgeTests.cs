@@ -45,6 +45,8 @@ namespace Tests
                 "up/GameServices.snapshots_select", "(Ljava/lang/String;ZZ)V", new object[] { "Saves", true, false });
             yield return Row(Void(() => GameServices.AppState.updateImmediate(3, new byte[] { 1, 2 })),
                 "up/GameServices.appState_migration_updateImmediate", "(I[B)V", new object[] { 3, new byte[] { 1, 2 } });
+            yield return Row(Void(() => GameServices.Requests.showSend(GameServices.Requests.Type.TYPE_GIFT, null, 7, null, "A life")),
+                "up/GameServices.requests_showSend", "(I[BI[BLjava/lang/String;)V", new object[] { 1, null, 7, null, "A life" });
             yield return Row(Void(() => Inapp.addFakeItem("android.test.purchased", "0.99")),
                 "up/Inapp.addFakeItem", "(Ljava/lang/String;Ljava/lang/String;)V", new object[] { "android.test.purchased", "0.99" });
             yield return Row(Void(() => Zalrivia.logAppOfDayClick("42")),
@@ -64,6 +66,26 @@ namespace Tests
             Assert.Equal((key, signature), (made.Key, made.Signature));
             Assert.Equal(args, made.Args);
             Assert.Equal(returned, result);
+        }
+
+        [Fact]
+        public void Bridge_calls_delete_the_local_references_they_make()
+        {
+            Launch();
+            int live = AndroidJNI.localRefs.Count;
+            Adskit.addAdView("unit", Adskit.AdProvider.ADMOBMEDIATION, Adskit.AdType.BANNER, Adskit.AdPos.BOTTOM);
+            Adskit.hideAds(0);
+            Core.dpi(3f);
+            Core.share("Play", "Bowling", "Share with");
+            AndroidPlugin.Font.makeTexture("Strike!", 24f, 0xFFFFFF, 2);
+            AndroidPlugin.Font.getLastTextureWidth();
+            Alerts.add(1234567890123L, "Bowling", "Come back", "notif");
+            Alerts.clear();
+            Analytics.track("home");
+            Analytics.trackAndDispatch("home");
+            Zalrivia.logAppOfDayClick("42");
+            GameServices.Events.loadByIds(true, new[] { "strike", "spare" });
+            Assert.Equal(live, AndroidJNI.localRefs.Count);
         }
 
         [Fact]

@@ -65,12 +65,14 @@ namespace AndroidPlugin
                                                       "addAdView",
                                                       "(Ljava/lang/String;III)V");
             jvalue[] args = new jvalue[4];
-            // The Java string is created as a local reference and is never deleted here.
+            // The Java string is created as a local reference, deleted with the class after the call.
             args[0].l = AndroidJNI.NewStringUTF(pID);
             args[1].i = (int)pProvider;
             args[2].i = (int)pType;
             args[3].i = (int)pAlign;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         /// <summary>
@@ -91,6 +93,8 @@ namespace AndroidPlugin
             args[3].i = pX;
             args[4].i = pY;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }  
 
         /// <summary>
@@ -111,6 +115,8 @@ namespace AndroidPlugin
             // ArgumentNullException before any Java call.
             args[1].l = AndroidJNI.NewStringUTF(string.Join(",", keywords));                
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[1].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         /// <summary>
@@ -127,6 +133,8 @@ namespace AndroidPlugin
             args[0].i = index;
             args[1].l = AndroidJNI.NewStringUTF(string.Join(",", keywords));                
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[1].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
         
         /// <summary>
@@ -143,6 +151,7 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].i = index;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
         
         public static void hideAds(int index)
@@ -155,6 +164,7 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].i = index;                                           
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
         
         /// <summary>
@@ -172,6 +182,7 @@ namespace AndroidPlugin
             args[0].i = index;
             args[1].i = (int)align;                                           
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
         
         public static void requeryAds(int index)
@@ -184,6 +195,7 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].i = index;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         } 
         
         /// <summary>
@@ -200,6 +212,8 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].l = AndroidJNI.NewStringUTF(adUnitId);
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         /// <summary>
@@ -216,6 +230,7 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].i = index;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
         
         public static void showInterstitialAd(int index)
@@ -228,6 +243,7 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].i = index;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         }               
     }
 }

@@ -35,6 +35,10 @@ namespace AndroidPlugin
             args[2].l = AndroidJNI.NewStringUTF(content);
             args[3].l = AndroidJNI.NewStringUTF(trackPage);
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[1].l);
+            AndroidJNI.DeleteLocalRef(args[2].l);
+            AndroidJNI.DeleteLocalRef(args[3].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         public static void clear()
@@ -44,6 +48,7 @@ namespace AndroidPlugin
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "clearAlerts", "()V");
             // Methods with no arguments still need an argument array, here an empty one.
             AndroidJNI.CallStaticVoidMethod(klassName, mid, new jvalue[0] { });
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         public static void load()
@@ -52,6 +57,7 @@ namespace AndroidPlugin
             IntPtr klassName = AndroidJNI.FindClass("up/Core");
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "loadAlerts", "()V");
             AndroidJNI.CallStaticVoidMethod(klassName, mid, new jvalue[0] { });
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         /// <summary>

@@ -21,7 +21,10 @@ namespace AndroidPlugin
                                                       "(Ljava/lang/String;)Z");
             jvalue[] args = new jvalue[1];            
             args[0].l = AndroidJNI.NewStringUTF(page);                                             
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);      
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
         
         /// <summary>
@@ -36,7 +39,10 @@ namespace AndroidPlugin
                                                       "(Ljava/lang/String;)Z");
             jvalue[] args = new jvalue[1];            
             args[0].l = AndroidJNI.NewStringUTF(page);                                             
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);      
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 	}
 }

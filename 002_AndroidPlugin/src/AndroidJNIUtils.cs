@@ -18,7 +18,13 @@ namespace AndroidPlugin
 			{
 				strings[i] = AndroidJNI.NewStringUTF(array[i]);
 			}
-			return AndroidJNI.ToObjectArray(strings);
+			IntPtr javaArray = AndroidJNI.ToObjectArray(strings);
+			// The array holds its own references to the strings.
+			for (int i = 0; i < array.Length; i++)
+			{
+				AndroidJNI.DeleteLocalRef(strings[i]);
+			}
+			return javaArray;
 		}
 	}
 }

@@ -49,7 +49,9 @@ namespace AndroidPlugin
                                                       "getGLExtensions", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);                          
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool IsLexibox()
@@ -58,7 +60,9 @@ namespace AndroidPlugin
             IntPtr klassName = AndroidJNI.FindClass("up/Core");
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "IsLexibox", "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool IsFunTab2()
@@ -67,7 +71,9 @@ namespace AndroidPlugin
             IntPtr klassName = AndroidJNI.FindClass("up/Core");
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "IsFunTab2", "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool IsGoogleTV()
@@ -76,7 +82,9 @@ namespace AndroidPlugin
             IntPtr klassName = AndroidJNI.FindClass("up/Core");
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "IsGoogleTV", "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool IsAmazon()
@@ -85,7 +93,9 @@ namespace AndroidPlugin
             IntPtr klassName = AndroidJNI.FindClass("up/Core");
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "IsAmazon", "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool HasFacebookApp()
@@ -94,7 +104,9 @@ namespace AndroidPlugin
             IntPtr klassName = AndroidJNI.FindClass("up/Core");
             IntPtr mid = AndroidJNI.GetStaticMethodID(klassName, "HasFacebookApp", "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getCountry()
@@ -105,7 +117,9 @@ namespace AndroidPlugin
                                                       "getCountry",
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);                          
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getLanguage()
@@ -116,7 +130,9 @@ namespace AndroidPlugin
                                                       "getLanguage", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getLocale()
@@ -127,7 +143,9 @@ namespace AndroidPlugin
                                                       "getLocale", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getPackageName()
@@ -138,7 +156,9 @@ namespace AndroidPlugin
                                                       "getPackageName", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getLibVersion()
@@ -149,7 +169,9 @@ namespace AndroidPlugin
                                                       "getLibVersion", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static float getScreenDensity()
@@ -160,7 +182,9 @@ namespace AndroidPlugin
                                                       "getScreenDensity", 
                                                       "()F");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticFloatMethod(klassName, mid, args);  
+            float result = AndroidJNI.CallStaticFloatMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
 		/// <summary>
@@ -174,7 +198,9 @@ namespace AndroidPlugin
                                                       "getDebug", 
                                                       "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);  
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool getThrowError()
@@ -185,7 +211,9 @@ namespace AndroidPlugin
                                                       "getThrowError", 
                                                       "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);  
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         /// <summary>
@@ -201,7 +229,9 @@ namespace AndroidPlugin
                                                       "(F)F");
             jvalue[] args = new jvalue[1];
             args[0].f = value;
-            return AndroidJNI.CallStaticFloatMethod(klassName, mid, args);  
+            float result = AndroidJNI.CallStaticFloatMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static void SetFullScreenAsync()
@@ -213,6 +243,7 @@ namespace AndroidPlugin
                                                       "()V");
             jvalue[] args = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);  
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         public static void showGooglePlayGamePage()
@@ -224,6 +255,7 @@ namespace AndroidPlugin
                                                       "()V");
             jvalue[] args = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);          
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         public static void showBrowser(string url)
@@ -236,6 +268,8 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].l = AndroidJNI.NewStringUTF(url); 
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);   
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
         public static void share(string msg, string subject, string title)
@@ -250,6 +284,10 @@ namespace AndroidPlugin
             args[1].l = AndroidJNI.NewStringUTF(subject); 
             args[2].l = AndroidJNI.NewStringUTF(title); 
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);   
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(args[1].l);
+            AndroidJNI.DeleteLocalRef(args[2].l);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
 
        
@@ -265,7 +303,9 @@ namespace AndroidPlugin
                                                       "getLibBuildDate", 
                                                       "()I");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticIntMethod(klassName, mid, args);  
+            int result = AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static bool getVerbose()
@@ -276,7 +316,9 @@ namespace AndroidPlugin
                                                       "getVerbose", 
                                                       "()Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);  
+            bool result = AndroidJNI.CallStaticBooleanMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static int getAndroidSDKVersion()
@@ -287,7 +329,9 @@ namespace AndroidPlugin
                                                       "getAndroidSDKVersion", 
                                                       "()I");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticIntMethod(klassName, mid, args);  
+            int result = AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getAppVersionName()
@@ -298,7 +342,9 @@ namespace AndroidPlugin
                                                       "getAppVersionName", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static int getAppVersionCode()
@@ -309,7 +355,9 @@ namespace AndroidPlugin
                                                       "getAppVersionCode", 
                                                       "()I");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticIntMethod(klassName, mid, args);  
+            int result = AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string getUniqueID()
@@ -320,7 +368,9 @@ namespace AndroidPlugin
                                                       "getUniqueID", 
                                                       "()Ljava/lang/String;");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         /// <summary>
@@ -336,7 +386,10 @@ namespace AndroidPlugin
                                                       "(Ljava/lang/String;)Ljava/lang/String;");
             jvalue[] args = new jvalue[1];
             args[0].l = AndroidJNI.NewStringUTF(text);                                          
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static string dkryp(string text)
@@ -348,7 +401,10 @@ namespace AndroidPlugin
                                                       "(Ljava/lang/String;)Ljava/lang/String;");
             jvalue[] args = new jvalue[1];
             args[0].l = AndroidJNI.NewStringUTF(text);  
-            return AndroidJNI.CallStaticStringMethod(klassName, mid, args);  
+            string result = AndroidJNI.CallStaticStringMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         /// <summary>
@@ -363,7 +419,9 @@ namespace AndroidPlugin
                                                       "getMarketPlace", 
                                                       "()I");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            int result = AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static void setMarketPlace(int value)
@@ -376,6 +434,7 @@ namespace AndroidPlugin
             jvalue[] args = new jvalue[1];
             args[0].i = value;
             AndroidJNI.CallStaticVoidMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
         }
     }
 }

@@ -27,7 +27,11 @@ namespace AndroidPlugin
             // The byte array comes back as a Java object reference, and FromByteArray copies it
             // into a managed byte[].
             IntPtr r = AndroidJNI.CallStaticObjectMethod(klassName, mid, args);
-            return AndroidJNI.FromByteArray(r);
+            byte[] bytes = AndroidJNI.FromByteArray(r);
+            AndroidJNI.DeleteLocalRef(r);
+            AndroidJNI.DeleteLocalRef(args[0].l);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return bytes;
         }
 
         /// <summary>
@@ -42,7 +46,9 @@ namespace AndroidPlugin
                                                       "getLastTextureWidth", 
                                                       "()I");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            int result = AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 
         public static int getLastTextureHeight()
@@ -53,7 +59,9 @@ namespace AndroidPlugin
                                                       "getLastTextureHeight", 
                                                       "()I");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            int result = AndroidJNI.CallStaticIntMethod(klassName, mid, args);
+            AndroidJNI.DeleteLocalRef(klassName);
+            return result;
         }
 	}
 }

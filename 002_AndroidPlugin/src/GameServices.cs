@@ -22,7 +22,9 @@ namespace AndroidPlugin
             IntPtr up = AndroidJNI.FindClass ("up/GameServices");
             IntPtr issignedin = AndroidJNI.GetStaticMethodID (up, "isSignedIn", "(" + ")" + "Z");
             jvalue[] args = new jvalue[0];
-            return AndroidJNI.CallStaticBooleanMethod (up, issignedin, args);
+            bool result = AndroidJNI.CallStaticBooleanMethod (up, issignedin, args);
+            AndroidJNI.DeleteLocalRef (up);
+            return result;
         }
 
         /// <summary>
@@ -36,6 +38,7 @@ namespace AndroidPlugin
             IntPtr signin = AndroidJNI.GetStaticMethodID (up, "signIn", "(" + ")" + "V");
             jvalue[] args = new jvalue[0];
              AndroidJNI.CallStaticVoidMethod (up, signin, args);
+            AndroidJNI.DeleteLocalRef (up);
         }
 
         public static void signOut()
@@ -45,6 +48,7 @@ namespace AndroidPlugin
             IntPtr signOut = AndroidJNI.GetStaticMethodID (up, "signOut", "(" + ")" + "V");
             jvalue[] args = new jvalue[0];
             AndroidJNI.CallStaticVoidMethod (up, signOut, args);
+            AndroidJNI.DeleteLocalRef (up);
         }
         /// <summary>
         /// Leaderboard calls. The enum values below are sent as plain ints, so their numbers must
@@ -97,6 +101,8 @@ namespace AndroidPlugin
                 args[0].l= AndroidJNI.NewStringUTF(itemid);
                 args[1].j= score;
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void showAll()
@@ -106,6 +112,7 @@ namespace AndroidPlugin
                 IntPtr show_Method = AndroidJNI.GetStaticMethodID (up, "leaderboards_showAll", "(" + ")" + "V");
                 jvalue[] args = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod (up, show_Method, args);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void show(string leaderboardId)
@@ -116,6 +123,8 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].l = AndroidJNI.NewStringUTF (leaderboardId);
                 AndroidJNI.CallStaticVoidMethod (up, show_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -134,6 +143,8 @@ namespace AndroidPlugin
                 args[2].i = (int)leaderboardCollection;
                 args[3].i = maxResults;
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
         }
@@ -186,6 +197,8 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].l= AndroidJNI.NewStringUTF(itemid);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -200,6 +213,8 @@ namespace AndroidPlugin
                 args[0].l= AndroidJNI.NewStringUTF(itemid);
                 args[1].i= numSteps;
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -213,6 +228,7 @@ namespace AndroidPlugin
                 IntPtr loadMethod = AndroidJNI.GetStaticMethodID (up, "achievements_load", "(" + ")" + "V");
                 jvalue[] args = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod (up, loadMethod, args);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void show()
@@ -223,6 +239,7 @@ namespace AndroidPlugin
                 IntPtr loadMethod = AndroidJNI.GetStaticMethodID (up, "achievements_show", "(" + ")" + "V");
                 jvalue[] args = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod (up, loadMethod, args);
+                AndroidJNI.DeleteLocalRef (up);
 
             }
         }
@@ -313,6 +330,9 @@ namespace AndroidPlugin
                 args[0].l= AndroidJNI.NewStringUTF(questId);
                 args[1].l= AndroidJNI.NewStringUTF(milestoneId);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (args[1].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -328,6 +348,8 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].l= AndroidJNI.ToIntArray(request);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void load( int[] request )
@@ -339,6 +361,8 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].l= AndroidJNI.ToIntArray(request);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
         }
@@ -362,6 +386,8 @@ namespace AndroidPlugin
                 args[0].l= AndroidJNI.NewStringUTF(eventId);
                 args[1].i= incrementAmount;
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -375,6 +401,7 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].z= forceReload;
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -390,6 +417,8 @@ namespace AndroidPlugin
                 args[0].z = forceReload;
                 args[1].l = AndroidJNIUtils.NewStringArray(eventIds);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[1].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
         }
@@ -414,6 +443,9 @@ namespace AndroidPlugin
                 args[1].l = AndroidJNI.NewStringUTF(resolvedVersion);
                 args[2].l = AndroidJNI.ToByteArray(mergedData);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[1].l);
+                AndroidJNI.DeleteLocalRef (args[2].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void load( int keyState )
@@ -424,6 +456,7 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].i = keyState;
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
 
@@ -436,6 +469,8 @@ namespace AndroidPlugin
                 args[0].i = keyState;
                 args[1].l = AndroidJNI.ToByteArray(data);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[1].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
         }
@@ -454,6 +489,8 @@ namespace AndroidPlugin
                 jvalue[] args = new jvalue[1];
                 args[0].l = AndroidJNI.NewStringUTF (fileName);
                 AndroidJNI.CallStaticVoidMethod (up, openMethod, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             /// <summary>
@@ -471,6 +508,10 @@ namespace AndroidPlugin
                 args[2].l =  bitmap==null? IntPtr.Zero : AndroidJNI.ToByteArray(bitmap);
                 args[3].l =  data==null? IntPtr.Zero : AndroidJNI.ToByteArray(data);
                 AndroidJNI.CallStaticVoidMethod (up, commitAndCloseMethod, args);
+                AndroidJNI.DeleteLocalRef (args[1].l);
+                AndroidJNI.DeleteLocalRef (args[2].l);
+                AndroidJNI.DeleteLocalRef (args[3].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void select(string title, bool allowAddButton, bool allowDelete)
@@ -483,6 +524,8 @@ namespace AndroidPlugin
                 args[1].z= allowAddButton;
                 args[2].z= allowDelete;
                 AndroidJNI.CallStaticVoidMethod (up, openMethod, args);
+                AndroidJNI.DeleteLocalRef (args[0].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
         }
 
@@ -527,7 +570,7 @@ namespace AndroidPlugin
             {
                 AndroidJNI.AttachCurrentThread ();
                 IntPtr up = AndroidJNI.FindClass ("up/GameServices");
-                IntPtr add_Method = AndroidJNI.GetStaticMethodID (up, "requets_showSend", "(" + "I"+ "[B"+ "I" + "[B"+ "Ljava/lang/String;" + ")" + "V");
+                IntPtr add_Method = AndroidJNI.GetStaticMethodID (up, "requests_showSend", "(" + "I"+ "[B"+ "I" + "[B"+ "Ljava/lang/String;" + ")" + "V");
                 jvalue[] args = new jvalue[5];
                 args[0].i= (int)type;
                 args[1].l= payload==null? IntPtr.Zero : AndroidJNI.ToByteArray(payload);
@@ -535,6 +578,10 @@ namespace AndroidPlugin
                 args[3].l= icon==null? IntPtr.Zero : AndroidJNI.ToByteArray(icon);
                 args[4].l = AndroidJNI.NewStringUTF (description);
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (args[1].l);
+                AndroidJNI.DeleteLocalRef (args[3].l);
+                AndroidJNI.DeleteLocalRef (args[4].l);
+                AndroidJNI.DeleteLocalRef (up);
             }
 
             public static void showInbox()
@@ -544,6 +591,7 @@ namespace AndroidPlugin
                 IntPtr add_Method = AndroidJNI.GetStaticMethodID (up, "requests_showInbox", "(" + ")" + "V");
                 jvalue[] args = new jvalue[0];
                 AndroidJNI.CallStaticVoidMethod (up, add_Method, args);
+                AndroidJNI.DeleteLocalRef (up);
             }
         }
 

@@ -25,6 +25,9 @@ namespace AndroidPlugin
 			args[0].l = AndroidJNI.NewStringUTF(title);
 			args[1].l = AndroidJNI.NewStringUTF(html);
 			AndroidJNI.CallStaticVoidMethod (up, showAbout, args);
+			AndroidJNI.DeleteLocalRef (args[0].l);
+			AndroidJNI.DeleteLocalRef (args[1].l);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 
@@ -36,6 +39,7 @@ namespace AndroidPlugin
 			IntPtr showMoreGames = AndroidJNI.GetStaticMethodID (up, "showMoreGames", "(" + ")" + "V");
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod (up, showMoreGames, args);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 
@@ -47,6 +51,7 @@ namespace AndroidPlugin
 			IntPtr showOtherGames = AndroidJNI.GetStaticMethodID (up, "showOtherGames", "(" + ")" + "V");
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod (up, showOtherGames, args);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 		public static void showNews()
@@ -57,6 +62,7 @@ namespace AndroidPlugin
 			IntPtr showNews = AndroidJNI.GetStaticMethodID (up, "showNews", "(" + ")" + "V");
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod (up, showNews, args);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 		/// <summary>
@@ -71,6 +77,7 @@ namespace AndroidPlugin
 			IntPtr showNews = AndroidJNI.GetStaticMethodID (up, "sendAppOfTheDay", "(" + ")" + "V");
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod (up, showNews, args);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 		/// <summary>
@@ -85,6 +92,8 @@ namespace AndroidPlugin
 			jvalue[] args = new jvalue[1];
 			args[0].l = AndroidJNI.NewStringUTF(idstr);
 			AndroidJNI.CallStaticVoidMethod (up, logAppOfDayClick, args);
+			AndroidJNI.DeleteLocalRef (args[0].l);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 		/// <summary>
@@ -100,6 +109,7 @@ namespace AndroidPlugin
 			
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod (up, showAsk4Rate, args);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 		
@@ -115,6 +125,7 @@ namespace AndroidPlugin
 			
 			jvalue[] args = new jvalue[0];
 			AndroidJNI.CallStaticVoidMethod (up, showAsk4Rate, args);
+			AndroidJNI.DeleteLocalRef (up);
 		}
 
 		

@@ -47,6 +47,9 @@ namespace UnityEngine
         /// <summary>The host's part: what the device answers for "class.method", as text.</summary>
         public static readonly Dictionary<string, string> answers = new Dictionary<string, string>();
 
+        /// <summary>The local references made and not yet deleted, which the device holds for the thread.</summary>
+        public static readonly HashSet<IntPtr> localRefs = new HashSet<IntPtr>();
+
         static readonly List<object> handles = new List<object>();
 
         sealed class Method
@@ -58,6 +61,8 @@ namespace UnityEngine
         {
             if (value == null) return IntPtr.Zero;
             handles.Add(value);
+            // A method id is not a reference; everything else handed out is a local one.
+            if (!(value is Method)) localRefs.Add(new IntPtr(handles.Count));
             return new IntPtr(handles.Count);
         }
 
@@ -75,6 +80,7 @@ namespace UnityEngine
             return Handle(new Method { klass = (string)Get(clazz), name = name, signature = sig });
         }
 
+        public static void DeleteLocalRef(IntPtr obj) { localRefs.Remove(obj); }
         public static IntPtr NewStringUTF(string bytes) { return Handle(bytes); }
         public static IntPtr ToByteArray(byte[] array) { return Handle(array); }
         public static IntPtr ToIntArray(int[] array) { return Handle(array); }
