@@ -57,6 +57,12 @@ namespace Tests
             Assert.Single(FB.Requests, r => r.StartsWith("LogIn"));
             Assert.Single(FB.Requests, r => r.Contains("1001/picture"));
             Assert.Equal(2, FB.Requests.Count(r => r.Contains("1002/picture")));
+
+            Do("click CloseLeaderboard");
+            FB.GraphDataFile = FacebookGraph.Write(FacebookGraph.AllPermissions, "GET 123456789/scores",
+                "{'data':[{'user':{'id':'1002','name':'Sam'},'score':2000}]}");
+            Do("click Facebook", "wait 1");
+            Assert.Contains("LeaderboardGrid: [Sam]" + System.Environment.NewLine, Show());
         }
     }
 }

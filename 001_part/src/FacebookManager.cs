@@ -98,9 +98,9 @@ public class FacebookManager : MonoBehaviour
 	}
 
 	private void hideBackground(){
-		// The backdrop stays while Message, AppScore or Loading is still active; only then does
-		// Close fire.
-		if (!Message.isActive && !AppScore.isActive && !Loading.isActive)
+		// The backdrop stays while Message, AppScore, Loading or Permission is still active; only
+		// then does Close fire.
+		if (!Message.isActive && !AppScore.isActive && !Loading.isActive && !Permission.isActive)
 		{
 			Background.SetActive(false);
 			isOpen = false;

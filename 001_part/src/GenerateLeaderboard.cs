@@ -53,6 +53,8 @@ public class GenerateLeaderboard : MonoBehaviour {
 	private void OnDisable()
 	{
 		FacebookManager.Instance.OnOrientationChange -= orientationChange;
+		// Disabling stops a pending resize, so the next change must not be dropped.
+		coroutineRunnig = false;
 	}
 	
 	private void ResetClipping()
@@ -156,6 +158,13 @@ public class GenerateLeaderboard : MonoBehaviour {
 			item.transform.localScale = Vector3.one;
 				
 			item.Init(ids[i],names[i],i,scores[i]);
+		}
+		
+		// Items left from a longer earlier list go.
+		for(int i = ItemList.Count - 1; i >= ids.Length; i--)
+		{
+			Destroy(ItemList[i].gameObject);
+			ItemList.RemoveAt(i);
 		}
 		
 		// Lays out the new items for the current orientation. An Unknow orientation leaves them

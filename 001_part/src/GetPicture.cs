@@ -70,7 +70,9 @@ public class GetPicture : FacebookAction {
         WWW www = new WWW(_url);
         yield return www;
 
-        if (www.texture == null) {
+        // Each read of www.texture makes a new texture, and a failed download still gives one.
+        Texture2D texture = www.error == null ? www.texture : null;
+        if (texture == null) {
             if (fail != null) {
                 fail(_ID);
             }
@@ -79,11 +81,11 @@ public class GetPicture : FacebookAction {
         else {
 
             // Only successful downloads are cached, so a failed id is retried on the next request.
-            pictures[_ID] = new Pict(_url, www.texture);
+            pictures[_ID] = new Pict(_url, texture);
 
 
             if (_success != null) {
-                _success(_ID, _url, www.texture);
+                _success(_ID, _url, texture);
             }
         }
 

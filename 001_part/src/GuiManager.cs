@@ -121,7 +121,8 @@ public class GuiManager : MonoBehaviour
 		{	
 			FacebookPlugin.Instance.inviteFriends("Title","Message", null, null);
 		}
-		buttonX += ButtonWidth + 10;
+		buttonY += ButtonHeight + 5;
+		buttonX = 10;
 		if (GUI.Button (new Rect (buttonX,buttonY, ButtonWidth, ButtonHeight), "getQuery"))
 		{
 			string query = "/me";

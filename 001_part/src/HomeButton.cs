@@ -213,7 +213,7 @@ public class HomeButton : MonoBehaviour
 
 		case enumButtonType.OtherGames: // Show a banner for another own game
 			PluginScript.Instance.showOtherGames();
-			PluginScript.Instance.track("ShowMoreGame");
+			PluginScript.Instance.track("OtherGames");
 			break;
 
 

@@ -17,7 +17,9 @@ public class HomeHighscoreLoader : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		items = new List<GameObject>();
+		// Opening the panel before Start has already made the list.
+		if(items == null)
+			items = new List<GameObject>();
 	}
 	
 	// Update is called once per frame

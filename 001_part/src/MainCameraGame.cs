@@ -484,7 +484,8 @@ public class MainCameraGame : MonoBehaviour {
 		ScoreManager.instance.currentPlayer().Score.computeScore();
 		ScoreManager.instance.displayScore();
 
-		if((ScoreManager.instance.currentPlayer().CurrentThrow == 1)  && ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].FirstThrow == 10)
+		// In the tenth frame a second ball of ten after a strike is a strike too.
+		if((ScoreManager.instance.currentPlayer().CurrentThrow == 1 || (ScoreManager.instance.currentPlayer().CurrentThrow == 2 && ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].SecondThrow == 10))  && ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].FirstThrow == 10)
 		{
 			displayUIStrike();
 			
@@ -505,7 +506,7 @@ public class MainCameraGame : MonoBehaviour {
 				Common.saveBowling3DTile();
 			}
 		}
-		else if(ScoreManager.instance.currentPlayer().CurrentThrow == 2  && (ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].FirstThrow + ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].SecondThrow == 10))
+		else if(ScoreManager.instance.currentPlayer().CurrentThrow == 2  && ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].FirstThrow != 10 && (ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].FirstThrow + ScoreManager.instance.currentPlayer().Score.framesArray[ScoreManager.instance.currentPlayer().CurrentFrame].SecondThrow == 10))
 		{
 			displayUISpare();
 			//Bowling 3D game only

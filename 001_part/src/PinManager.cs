@@ -83,7 +83,9 @@ public class PinManager : MonoBehaviour {
 	public void StopPin(){
 		for(int i=0;i<pins.Length;i++)
 		{
-			pins[i].SendMessage("StopPin");
+			// Knocked-down pins are destroyed and leave null entries.
+			if(pins[i] != null)
+				pins[i].SendMessage("StopPin");
 		}
 	}
 	
@@ -108,8 +110,8 @@ public class PinManager : MonoBehaviour {
 					pins[i].GetComponent<Rigidbody>().velocity = Vector3.zero;
 				}
 			}
+			forceStop = true;
 		}
-		forceStop = true;
 	}
 	
 }

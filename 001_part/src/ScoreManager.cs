@@ -83,6 +83,12 @@ public class ScoreManager : MonoBehaviour
     public void clearPlayers ()
     {
         players.Clear ();
+        // Their sheets and the turn go with them.
+        for (int i = 0; i < UIScoreMangagers.Count; i++) {
+            Destroy (UIScoreMangagers [i]);
+        }
+        UIScoreMangagers.Clear ();
+        currentPlayerIndex = 0;
     }
 
     public void addPlayer (string name)
