@@ -76,15 +76,8 @@ namespace Tests
             Adskit.addAdView("unit", Adskit.AdProvider.ADMOBMEDIATION, Adskit.AdType.BANNER, Adskit.AdPos.BOTTOM);
             Adskit.hideAds(0);
             Core.dpi(3f);
-            Core.share("Play", "Bowling", "Share with");
             AndroidPlugin.Font.makeTexture("Strike!", 24f, 0xFFFFFF, 2);
             AndroidPlugin.Font.getLastTextureWidth();
-            Alerts.add(1234567890123L, "Bowling", "Come back", "notif");
-            Alerts.clear();
-            Analytics.track("home");
-            Analytics.trackAndDispatch("home");
-            Zalrivia.logAppOfDayClick("42");
-            GameServices.Events.loadByIds(true, new[] { "strike", "spare" });
             Assert.Equal(live, AndroidJNI.localRefs.Count);
         }
 

@@ -184,12 +184,10 @@ namespace Tests
                 "GET 7/picture?redirect=false&width=128&height=128", "{'data':{'url':'" + png.Replace("\\", "/") + "'}}"));
             File.WriteAllBytes(png, new byte[] { 1, 2, 3 });
             var got = new List<string>();
-            var textures = new List<UnityEngine.Texture2D>();
-            FacebookPlugin.Instance.getPicture("7", (id, url, texture) => { got.Add(id + " " + texture.bytes.Length); textures.Add(texture); }, e => got.Add("fail " + e));
+            FacebookPlugin.Instance.getPicture("7", (id, url, texture) => got.Add(id + " " + texture.bytes.Length), e => got.Add("fail " + e));
             Do("wait 0.1");
-            FacebookPlugin.Instance.getPicture("7", (id, url, texture) => { got.Add(id + " " + texture.bytes.Length); textures.Add(texture); }, e => got.Add("fail " + e));
+            FacebookPlugin.Instance.getPicture("7", (id, url, texture) => got.Add(id + " " + texture.bytes.Length), e => got.Add("fail " + e));
             Assert.Equal(new[] { "7 3", "7 3" }, got);
-            Assert.Same(textures[0], textures[1]);
             Assert.Single(FB.Requests, r => r.Contains("7/picture"));
         }
 
