@@ -146,7 +146,7 @@ public class AppOfTheDay : MonoBehaviour
         // The cached list is used unless forceLocal is set. Fewer than 3 lines, or no valid rows,
         // deletes the cache and falls back to the bundled resource.
         if (System.IO.File.Exists (Application.persistentDataPath + "/appofdayios") && !forceLocal) {
-            string txt = WorkAround.IO.File.ReadAllText (Application.persistentDataPath + "/appofdayios");
+            string txt = System.IO.File.ReadAllText (Application.persistentDataPath + "/appofdayios");
             string[] allLines = txt.Split ("\n".ToCharArray ());
             if (allLines.Length < 3) {
                 System.IO.File.Delete (Application.persistentDataPath + "/appofdayios");
@@ -252,7 +252,7 @@ public class AppOfTheDay : MonoBehaviour
         yield return www;
         if (www.error == null) {
             string txt = www.text;
-            WorkAround.IO.File.WriteAllText (Application.persistentDataPath + "/appofdayios", txt);
+            System.IO.File.WriteAllText (Application.persistentDataPath + "/appofdayios", txt);
         }
     }
 
