@@ -14,8 +14,8 @@ namespace AndroidPlugin
         /// </summary>
         public static long currentTimeMillis()
         {
-            DateTime isoTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            return (long)(DateTime.UtcNow - isoTime).TotalMilliseconds;
+            DateTime unixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return (long)(DateTime.UtcNow - unixEpoch).TotalMilliseconds;
         }
 
         /// <summary>

@@ -236,9 +236,9 @@ namespace AndroidPlugin
                 AndroidJNI.AttachCurrentThread ();
 
                 IntPtr up = AndroidJNI.FindClass ("up/GameServices");
-                IntPtr loadMethod = AndroidJNI.GetStaticMethodID (up, "achievements_show", "(" + ")" + "V");
+                IntPtr showMethod = AndroidJNI.GetStaticMethodID (up, "achievements_show", "(" + ")" + "V");
                 jvalue[] args = new jvalue[0];
-                AndroidJNI.CallStaticVoidMethod (up, loadMethod, args);
+                AndroidJNI.CallStaticVoidMethod (up, showMethod, args);
                 AndroidJNI.DeleteLocalRef (up);
 
             }
@@ -518,12 +518,12 @@ namespace AndroidPlugin
             {
                 AndroidJNI.AttachCurrentThread ();
                 IntPtr up = AndroidJNI.FindClass ("up/GameServices");
-                IntPtr openMethod = AndroidJNI.GetStaticMethodID (up, "snapshots_select", "(" + "Ljava/lang/String;ZZ" + ")" + "V");
+                IntPtr selectMethod = AndroidJNI.GetStaticMethodID (up, "snapshots_select", "(" + "Ljava/lang/String;ZZ" + ")" + "V");
                 jvalue[] args = new jvalue[3];
                 args[0].l = AndroidJNI.NewStringUTF (title);
                 args[1].z= allowAddButton;
                 args[2].z= allowDelete;
-                AndroidJNI.CallStaticVoidMethod (up, openMethod, args);
+                AndroidJNI.CallStaticVoidMethod (up, selectMethod, args);
                 AndroidJNI.DeleteLocalRef (args[0].l);
                 AndroidJNI.DeleteLocalRef (up);
             }

@@ -65,18 +65,14 @@ namespace AndroidPlugin
 			AndroidJNI.DeleteLocalRef (up);
 		}
 
-		/// <summary>
-		/// The local variable name is reused from showNews, but the method called is
-		/// sendAppOfTheDay.
-		/// </summary>
 		public static void sendAppOfTheDay()
 		{
 			AndroidJNI.AttachCurrentThread ();
 			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
 			
-			IntPtr showNews = AndroidJNI.GetStaticMethodID (up, "sendAppOfTheDay", "(" + ")" + "V");
+			IntPtr sendAppOfTheDay = AndroidJNI.GetStaticMethodID (up, "sendAppOfTheDay", "(" + ")" + "V");
 			jvalue[] args = new jvalue[0];
-			AndroidJNI.CallStaticVoidMethod (up, showNews, args);
+			AndroidJNI.CallStaticVoidMethod (up, sendAppOfTheDay, args);
 			AndroidJNI.DeleteLocalRef (up);
 		}
 
@@ -113,18 +109,15 @@ namespace AndroidPlugin
 		}
 
 		
-		/// <summary>
-		/// The variable name says showAsk4Rate, but the lookup resolves "startAsk4Rate".
-		/// </summary>
 		public static void startAsk4Rate()
 		{
 			AndroidJNI.AttachCurrentThread ();
 			IntPtr up = AndroidJNI.FindClass ("up/Zalrivia");
 			
-			IntPtr showAsk4Rate = AndroidJNI.GetStaticMethodID (up, "startAsk4Rate", "(" + ")" + "V");
+			IntPtr startAsk4Rate = AndroidJNI.GetStaticMethodID (up, "startAsk4Rate", "(" + ")" + "V");
 			
 			jvalue[] args = new jvalue[0];
-			AndroidJNI.CallStaticVoidMethod (up, showAsk4Rate, args);
+			AndroidJNI.CallStaticVoidMethod (up, startAsk4Rate, args);
 			AndroidJNI.DeleteLocalRef (up);
 		}
 
