@@ -251,8 +251,7 @@ public class AppOfTheDay : MonoBehaviour
         WWW www = new WWW ("http://api.vendor.example/ios/appofdayios.txt");
         yield return www;
         if (www.error == null) {
-            string txt = www.text;
-            System.IO.File.WriteAllText (Application.persistentDataPath + "/appofdayios", txt);
+            System.IO.File.WriteAllText (Application.persistentDataPath + "/appofdayios", www.text);
         }
     }
 

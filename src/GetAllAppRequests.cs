@@ -7,7 +7,7 @@ using SimpleJSON;
 /// </summary>
 public class GetAllAppRequests : FacebookAction
 {
-    public delegate void GetAllAppRequestsSuccess(string[] ids, string[] fromIds, string[] toIds, string[] datas, string[] messages);
+    public delegate void GetAllAppRequestsSuccess(string[] ids, string[] fromIds, string[] fromNames, string[] datas, string[] messages);
 
 	private GetAllAppRequestsSuccess _success;
 	
@@ -44,7 +44,6 @@ public class GetAllAppRequests : FacebookAction
 			{
 				idTab[i] = (string)node["data"][i]["id"];
 				fromIdTab[i] = (string)node["data"][i]["from"]["id"];
-				// The third array holds the sender's name.
 				fromNameTab[i] = (string)node["data"][i]["from"]["name"];
 				// The request's data string, such as the "ask:..." tag written by AskGift.
 				dataTab[i] = (string)node["data"][i]["data"];

@@ -55,7 +55,7 @@ public class GetAskGifts: FacebookAction
 					if (seperator.Length > 1 && seperator[0].Equals("ask"))
 					{
 						ids.Add((string)requests[i]["id"]);
-						objectID.Add((string)seperator[1]);
+						objectID.Add(seperator[1]);
 						fromIds.Add((string)requests[i]["from"]["id"]);
 						fromNames.Add((string)requests[i]["from"]["name"]);	
 					}

@@ -256,8 +256,7 @@ public class HomeButton : MonoBehaviour
 		case enumButtonType.HomeShare:
 			// The "Share" text has "%1s" for the app name and "%2s" for the short link; a marker
 			// missing from a translation is simply left out.
-			string key = "Share";
-			string txt = TextManager.GetText(key);
+			string txt = TextManager.GetText("Share");
 			txt = txt.Replace("%1s", TextManager.GetText("app_name"));
 			txt = txt.Replace("%2s", googlStr);
 

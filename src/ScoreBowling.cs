@@ -118,7 +118,7 @@ public class ScoreBowling
 	
 	public ScoreBowling() 
 	{
-		this.framesArray = new Frame[10] as Frame[];
+		this.framesArray = new Frame[10];
 		for(int i = 0 ; i< framesArray.Length; i++)
 		{
 			framesArray[i] = new Frame(i);
